@@ -1,0 +1,42 @@
+using UnityEngine;
+[System.Serializable]
+public class PlayerProperties : MonoBehaviour
+{
+	public PlayerRotation SPlayerRotation;
+	public GameObject GunTT;
+	public GameObject GunMachine;
+	public GameObject RL;
+	public int playerAmmos;
+	public int playerArmorPower;
+	public int playerGernadesHave;
+	public float playerHealth;
+	public virtual void Start ()
+	{
+		playerAmmos = 30;
+		playerArmorPower = 0;
+		playerGernadesHave = 0;
+		playerHealth = 1000;
+	}
+	public virtual void savePlayerProperties ()
+	{
+		print ("savePlayerProperties");
+	}
+	public virtual void loadPlayerProperties ()
+	{
+		if (PlayerPrefs.GetInt ("SelectedGun") == 1) {
+			SPlayerRotation.SelWeapon = 1;
+			GunTT.SetActive (true);
+			GunMachine.SetActive (false);
+		} else {
+			if (PlayerPrefs.GetInt ("SelectedGun") == 2) {
+				SPlayerRotation.SelWeapon = 2;
+				GunMachine.SetActive (true);
+				GunTT.SetActive (false);
+			} else {
+				SPlayerRotation.SelWeapon = 2;
+				PlayerPrefs.SetInt ("SelectedGun", 1);
+				PlayerPrefs.Save ();
+			}
+		}
+	}
+}
