@@ -1,0 +1,1 @@
+public enum RotationAxes { MouseXAndY = 0, MouseX = 1, MouseY = 2 }
