@@ -42,4 +42,34 @@ static class Game
 	}
 
 	public static Transform Find(string name) => GameObject.Find(name)?.transform;
+
+	public static int Count(string output, string what) => output.Split(what).Length - 1;
+
+	// From the menu's Mission button into the mission, 2 s of play.
+	public static PlayerRotation Mission()
+	{
+		Fresh();
+		Run("click 400 230", "frames 100");
+		return Find("Main Camera").GetComponent<PlayerRotation>();
+	}
+
+	// Holds the fire button until the weapon fires once (its sound), then lets go.
+	public static string Shot(string sound = "TTFireSound")
+	{
+		string output = Run("hold 730 380");
+		for (int i = 0; i < 200 && !output.Contains(sound); i++)
+			output += Run("frames 1");
+		return output + Run("release");
+	}
+
+	// Turns the camera by mouse drags in the left of the screen, 600 pixels (30 degrees) at the most each.
+	public static void Turn(int pixels)
+	{
+		for (int step; pixels != 0; pixels -= step)
+		{
+			step = Math.Clamp(pixels, -600, 600);
+			int from = step > 0 ? 20 : 620;
+			Run($"move {from} 400", $"hold {from} 400", $"move {from + step} 400", "release");
+		}
+	}
 }

@@ -33,7 +33,7 @@ public class PlayerProperties : MonoBehaviour
 				GunMachine.SetActive (true);
 				GunTT.SetActive (false);
 			} else {
-				SPlayerRotation.SelWeapon = 2;
+				SPlayerRotation.SelWeapon = 1;
 				PlayerPrefs.SetInt ("SelectedGun", 1);
 				PlayerPrefs.Save ();
 			}

@@ -503,6 +503,7 @@ public class PlayerRotation : MonoBehaviour
 		} else if(hit.collider.tag == "Health")	{
 			hit.collider.gameObject.SetActive(false);
 			SPlayerProperties.playerHealth = 1000 ;
+			currentHealth = 100 ;
 		}else if(hit.collider.tag == "Tower" || hit.collider.tag == "HouseObject" )	{
 		
 		GameObject woodEffect = (GameObject)Instantiate(prefebWood , hit.point,transform.rotation) ;
