@@ -248,10 +248,16 @@ namespace UnityEngine
 			}
 			foreach ((Collider a, Collider b) in now.Where(p => !touching.Contains(p)).ToList())
 			{
-				Engine.Send(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
-				Engine.Send(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
+				Enter(a, b);
+				Enter(b, a);
 			}
 			touching = now;
+		}
+
+		static void Enter(Collider c, Collider other)
+		{
+			foreach (MonoBehaviour m in c.gameObject.components.OfType<MonoBehaviour>().ToList())
+				Engine.Send(m, "OnCollisionEnter", new Collision { gameObject = other.gameObject });
 		}
 
 		static float Distance(Vector3 p, Vector3 a, Vector3 b)
