@@ -161,8 +161,21 @@ public static class Scenes
 		return soldier;
 	}
 
-	// 2: the scripts that no level uses.
+	// 2: the scripts that no level uses: a camera to move, an ad button, a cannon shell heading for a container.
 	public static void Unused()
 	{
+		GameObject camera = Make("Main Camera", new Vector3(0, 5, -10), null, "MainCamera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraMove>();
+		Make("CameraWaypoint1", new Vector3(0, 5, -10));
+		Make("CameraWaypoint2", new Vector3(10, 5, -10));
+		Make("Ads", Vector3.zero).AddComponent<showAd>();
+		GameObject shell = Make("CannonShell", new Vector3(0, 1, 0), null, "Untagged", 0.3f);
+		shell.AddComponent<Rigidbody>();
+		shell.AddComponent<CannonBullet>().bulletspeed = 10;
+		var hit = shell.AddComponent<bullet>();
+		hit.v = shell.transform;
+		hit.prefebExplosion = Prefab("Explosion");
+		Make("Container", new Vector3(0, 1, 20), null, "Container", 2);
 	}
 }

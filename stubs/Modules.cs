@@ -97,7 +97,13 @@ namespace UnityEngine
 
 		static string Name(Texture t) => t ? t.name : "null";
 
-		static bool Pressed(Rect r) => Input.mouseButtonDown && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+		// The first button that takes the press uses it up.
+		static bool Pressed(Rect r)
+		{
+			bool pressed = Input.mouseButtonDown && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+			Input.mouseButtonDown &= !pressed;
+			return pressed;
+		}
 
 		public static bool Button(Rect position, string text)
 		{

@@ -29,7 +29,7 @@ public class CameraMove : MonoBehaviour {
 		
 		if(isTrigger)
 	{
-		
+		transform.position = Vector3.Lerp(waypoint[0], waypoint[1], (Time.time - startTime) * speed / journeyLength);
 	}
 		
 	}
@@ -42,6 +42,8 @@ public class CameraMove : MonoBehaviour {
 		{
 			
 			isTrigger = true;
+			startTime = Time.time;
+			journeyLength = Vector3.Distance(waypoint[0], waypoint[1]);
 
 		}
 		

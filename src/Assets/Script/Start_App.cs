@@ -19,6 +19,8 @@ public class showAd : MonoBehaviour {
 		{
 			
 			GUI.Label(new Rect(0,0,100,100),"click");
+			StartAppWrapper.showAd();
+			StartAppWrapper.loadAd();
 		}
 		
 	}
