@@ -289,14 +289,14 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public Dictionary<string, float> lengths = new Dictionary<string, float>();
 		string current;
 		float end;
 
+		// Every clip lasts 0.3 s.
 		public void Play(string clip)
 		{
 			current = clip;
-			end = Time.time + (lengths.TryGetValue(clip, out float l) ? l : 0.3f);
+			end = Time.time + 0.3f;
 		}
 
 		public bool isPlaying => Time.time < end;
@@ -328,7 +328,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) => Console.WriteLine(message);
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
