@@ -238,7 +238,7 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.time = frame * Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in All<MonoBehaviour>())
 				if (!b.started && Live(b))
 				{
 					b.started = true;
@@ -338,11 +338,9 @@ namespace UnityEngine
 		internal static List<T> All<T>() where T : Component =>
 			objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
-		static List<MonoBehaviour> Behaviours() => objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-
 		static void Each(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in All<MonoBehaviour>())
 				if (b.started && Live(b))
 					Send(b, message);
 		}
