@@ -39,9 +39,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) => keys.Contains(name);
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key.ToString().ToLowerInvariant());
 
+		// The frame that puts the button down has no travel: the pointer got there with the button up.
 		public static float GetAxis(string axis) =>
-			axis == "Mouse X" ? (mousePosition.x - lastMousePosition.x) * 0.1f :
-			axis == "Mouse Y" ? (mousePosition.y - lastMousePosition.y) * 0.1f :
+			axis == "Mouse X" ? (mouseButtonDown ? 0 : mousePosition.x - lastMousePosition.x) * 0.1f :
+			axis == "Mouse Y" ? (mouseButtonDown ? 0 : mousePosition.y - lastMousePosition.y) * 0.1f :
 			axis == "Mouse ScrollWheel" ? scrollWheel : 0;
 
 		public static int touchCount => touches.Length;

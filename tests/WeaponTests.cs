@@ -31,7 +31,9 @@ public class WeaponTests
 		Game.Run("load 1", "frames 1");
 		Assert.Equal(2, Game.Find("Main Camera").GetComponent<PlayerRotation>().SelWeapon);
 		Assert.NotNull(Game.Find("GunMachine"));
+		Vector3 aim = Game.Find("Main Camera").eulerAngles;
 		Game.Run("click 60 250");
+		Assert.Equal(aim, Game.Find("Main Camera").eulerAngles);
 		Assert.NotNull(Game.Find("GunTT"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedGun"));
 		Game.Find("Main Camera").GetComponent<PlayerRotation>().counterRL = 0;
