@@ -98,7 +98,10 @@ public class WeaponTests
 		Game.Run("frames 10");
 		GameObject soldier = GameObject.Find("Enemy");
 		Assert.Contains("FireEffect(Clone)", Game.Shot() + Game.Run("objects"));
-		Assert.Equal(1, player.enemyPower);
+		Assert.Equal(1, soldier.GetComponent<EnemyRotation>().enemyPower);
+		Game.Turn(-200);
+		Assert.DoesNotContain("EnemyRagdoll(Clone)", Game.Shot() + Game.Run("objects"));
+		Game.Turn(200);
 		Assert.Contains("EnemyRagdoll(Clone)", Game.Shot() + Game.Run("objects"));
 		Assert.False(soldier);
 		Assert.DoesNotContain("EnemyRagdoll(Clone)", Game.Run("frames 250", "objects"));
@@ -124,10 +127,14 @@ public class WeaponTests
 		tank.SetActive(true);
 		tank.transform.position = new Vector3(0, 2, 10);
 		Game.Shot("RLFireSound");
+		Game.Run("key down");
+		Game.Turn(1200);
+		Game.Shot("FireSound");
 		Game.Run("frames 30");
 		Assert.False(tank);
-		Assert.Contains("Explosion(Clone)", Game.Run("objects"));
-		Game.Run("frames 150");
+		Assert.Contains("Explosion(Clone) pos (0.0, 2.0, 8.5)", Game.Run("objects"));
+		Game.Turn(-1200);
+		Game.Run("frames 150", "key space");
 		Game.Find("Apache(Clone)").position = new Vector3(0, 2, 10);
 		Game.Shot("RLFireSound");
 		Game.Run("frames 30");

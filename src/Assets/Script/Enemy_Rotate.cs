@@ -4,6 +4,7 @@ public class EnemyRotation : MonoBehaviour {
 	
 
 private Vector3 targetDir;
+public int enemyPower = 2;
 
 	void Update (){
 	

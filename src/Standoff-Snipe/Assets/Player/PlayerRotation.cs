@@ -474,6 +474,7 @@ public class PlayerRotation : MonoBehaviour
 		
 	public virtual IEnumerator checkHit(){
 		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f,0.5f,0)); 
+		RaycastHit hit ;
 		if(Physics.Raycast(ray,out hit))	{
 		
 		if(SelWeapon == WEAPON_GUN || SelWeapon == WEAPON_TT)	{
@@ -483,10 +484,10 @@ public class PlayerRotation : MonoBehaviour
 				
 				Destroy(fireEffect , 0.25f);
 			
-				enemyPower-- ;
+				hit.collider.GetComponent<EnemyRotation>().enemyPower-- ;
 			hit.collider.gameObject.animation.Play("StandingGetHit");
 			
-			 if(enemyPower == 0 )	{
+			 if(hit.collider.GetComponent<EnemyRotation>().enemyPower == 0 )	{
 				Destroy(hit.collider.gameObject);
 				GameObject enemyRegdoll = (GameObject)Instantiate(enemyRegdollPrefab , hit.point - new Vector3(0,1.8f,0) , transform.rotation) ;
 				Destroy(enemyRegdoll , 5) ;
