@@ -23,7 +23,7 @@ public class MouseLock  : MonoBehaviour
 	Quaternion yQuaternion;
 	
 	bool isMobile;
-	Rect rectRotate = new Rect (0,0,Screen.width - (Screen.width *0.2f),Screen.height);
+	Rect rectRotate;
 
 	public  void Start () 
 	{
@@ -32,6 +32,7 @@ public class MouseLock  : MonoBehaviour
 			GetComponent<Rigidbody>().freezeRotation = true;
 		
 		originalRotation = transform.localRotation;
+		rectRotate = new Rect (0,0,Screen.width - (Screen.width *0.2f),Screen.height);
 	}
 
 	public  void Update () 

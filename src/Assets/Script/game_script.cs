@@ -36,7 +36,7 @@ public int playerHealth;
 
 public static bool isQuit ;
 
-float SW =Screen.width , SH = Screen.height ;
+float SW , SH ;
 	    
 //STARTAPP:
   
@@ -62,6 +62,9 @@ void ShowStartApp()
 
 void Start () 
 {
+	SW = Screen.width ;
+	SH = Screen.height ;
+	rectTryMe = new Rect(0,Screen.height-Screen.height*0.256f,Screen.height*0.256f,Screen.height*0.256f); 
   
    if(PlayerPrefs.GetString("MusicOn")=="False")
 	 {
@@ -243,7 +246,7 @@ public void LoadMyResources()
   }
   
   
-	 Rect rectTryMe = new Rect(0,Screen.height-Screen.height*0.256f,Screen.height*0.256f,Screen.height*0.256f); 
+	 Rect rectTryMe ; 
 
      bool istexTryMe = true;
 	  

@@ -73,7 +73,7 @@ public class PlayerRotation : MonoBehaviour
 	public AnimationClip aniFire;
 	public AnimationClip aniReload;
 	public AnimationClip aniGetHit;
-	float SW = Screen.width , SH = Screen.height ;
+	float SW , SH ;
 	public GUISkin guiSkin ;
 	Texture texPause, texFire, texReload, texSnipper, texRL, texSecGun, texDifGun;
 	Texture texStand, texSit, targetPointer, texDReload, clockBG, clockFG;
@@ -112,6 +112,8 @@ public class PlayerRotation : MonoBehaviour
 	public virtual void Start()	{
 	
 		SelWeapon = WEAPON_TT;
+		SW = Screen.width ;
+		SH = Screen.height ;
 		
 		rectFire = new Rect(SW  - SH * 0.237f , SH - SH *0.9f ,SH * 0.216f , SH * 0.216f );
  
