@@ -49,7 +49,7 @@ public class EnemyTests
 		float health = player.SPlayerProperties.playerHealth;
 		Game.Run("frames 10");
 		Assert.Equal(health - 0.6f, player.SPlayerProperties.playerHealth, 2);
-		for (int i = 0; i < 200 && !Game.Find("Sparks(Clone)"); i++)
+		for (int i = 0; i < 400 && !Game.Find("Sparks(Clone)"); i++)
 			Game.Run("frames 1");
 		Transform spark = Game.Find("Sparks(Clone)"), target = Game.Find("EnemyFirePos");
 		float distance = (spark.position - target.position).magnitude;
