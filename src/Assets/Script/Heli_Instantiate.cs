@@ -20,7 +20,7 @@ public class HeliInstantiate : MonoBehaviour {
 	
 	void Update (){
 
-		 int randomRange = Random.Range(0,7);
+		 int randomRange = Random.Range(0,NUMBER_OF_HELI_POSITION);
 		
 		if(Time.time > instantiateTime)
 		{	
@@ -29,7 +29,7 @@ public class HeliInstantiate : MonoBehaviour {
 				
 				isHeliInstantiate = true;
 				
-				   Transform enemyHeli = Instantiate(heli,heliStartPosition[randomRange].position,Quaternion.identity) as Transform;
+				   Instantiate(heli,heliStartPosition[randomRange].position,Quaternion.identity);
 			}
 		}
 		
