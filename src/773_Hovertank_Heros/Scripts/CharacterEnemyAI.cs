@@ -197,7 +197,7 @@ public class CharacterEnemyAI  : MonoBehaviour
 	{   
 		if (!SPlayerRotation.isPause)
 		{   
-			if (nextEnemyActive >= 8)
+			if (nextEnemyActive >= NUMBER_OF_CHARACTER_ENEMY)
 				CancelInvoke ("EnemyActive");
 		
 			for (int i=0;i<nextEnemyActive;i++) 
@@ -262,7 +262,7 @@ public class CharacterEnemyAI  : MonoBehaviour
 	
 	public  void StartEffects () 
 	{
-		int randomNumber = UnityEngine.Random.Range (0, 8);
+		int randomNumber = UnityEngine.Random.Range (0, NUMBER_OF_CHARACTER_ENEMY);
 		
 		CancelInvoke ("spark");
 		
@@ -292,7 +292,7 @@ public class CharacterEnemyAI  : MonoBehaviour
 	
 	public  void spark () 
 	{
-		int randomNumber = UnityEngine.Random.Range (0, 8);
+		int randomNumber = UnityEngine.Random.Range (0, NUMBER_OF_CHARACTER_ENEMY);
 		
 		if (!SPlayerRotation.isPause) 
 		{
