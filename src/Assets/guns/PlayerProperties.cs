@@ -24,16 +24,16 @@ public class PlayerProperties : MonoBehaviour
 	public virtual void loadPlayerProperties ()
 	{
 		if (PlayerPrefs.GetInt ("SelectedGun") == 1) {
-			SPlayerRotation.SelWeapon = 1;
+			SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_TT;
 			GunTT.SetActive (true);
 			GunMachine.SetActive (false);
 		} else {
 			if (PlayerPrefs.GetInt ("SelectedGun") == 2) {
-				SPlayerRotation.SelWeapon = 2;
+				SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_GUN;
 				GunMachine.SetActive (true);
 				GunTT.SetActive (false);
 			} else {
-				SPlayerRotation.SelWeapon = 1;
+				SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_TT;
 				PlayerPrefs.SetInt ("SelectedGun", 1);
 				PlayerPrefs.Save ();
 			}
