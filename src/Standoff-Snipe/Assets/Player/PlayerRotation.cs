@@ -175,8 +175,6 @@ public class PlayerRotation : MonoBehaviour
 	
 	public virtual void Update()	{
 		
-		var mainCam = GameObject.Find("Main Camera").transform;
-
 		if(Input.GetKeyDown(KeyCode.Escape))
 		isPause = true ;		
 		
