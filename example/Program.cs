@@ -21,12 +21,12 @@ public static class Host
 	// One command; each but `objects` runs frames.
 	public static void Run(string line)
 	{
-		string[] a = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (a.Length == 0)
+		string[] words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
 			return;
-		float F(int i) => float.Parse(a[i], CultureInfo.InvariantCulture);
+		float F(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
 		Vector3 Point(int i) => new Vector3(F(i), Screen.height - F(i + 1), 0);
-		switch (a[0])
+		switch (words[0])
 		{
 			case "frames":
 				for (int i = 0; i < F(1) && !Engine.quit; i++)
@@ -49,14 +49,14 @@ public static class Host
 				Input.mouseButton = false;
 				break;
 			case "key":
-				Input.keys.Add(a[1]);
+				Input.keys.Add(words[1]);
 				break;
 			case "scroll":
 				Input.scrollWheel = F(1);
 				break;
 			case "touch":
-				var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true);
-				Vector2[] now = Enumerable.Range(0, (a.Length - 2) / 2).Select(i => (Vector2)Point(2 + 2 * i)).ToArray();
+				var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), words[1], true);
+				Vector2[] now = Enumerable.Range(0, (words.Length - 2) / 2).Select(i => (Vector2)Point(2 + 2 * i)).ToArray();
 				Input.touches = now.Select((p, i) => new Touch { phase = phase, position = p,
 					deltaPosition = i < fingers.Length && phase != TouchPhase.Began ? p - fingers[i] : new Vector2() }).ToArray();
 				fingers = phase == TouchPhase.Ended ? new Vector2[0] : now;
@@ -78,7 +78,7 @@ public static class Host
 				}
 				return;
 			default:
-				Console.WriteLine("unknown command: " + a[0]);
+				Console.WriteLine("unknown command: " + words[0]);
 				return;
 		}
 		Engine.Frame();

@@ -173,9 +173,9 @@ public static class Scenes
 		GameObject shell = Make("CannonShell", new Vector3(0, 1, 0), null, "Untagged", 0.3f);
 		shell.AddComponent<Rigidbody>();
 		shell.AddComponent<CannonBullet>().bulletspeed = 10;
-		var hit = shell.AddComponent<bullet>();
-		hit.v = shell.transform;
-		hit.prefebExplosion = Prefab("Explosion");
+		var shellBullet = shell.AddComponent<bullet>();
+		shellBullet.v = shell.transform;
+		shellBullet.prefebExplosion = Prefab("Explosion");
 		Make("Container", new Vector3(0, 1, 20), null, "Container", 2);
 	}
 }
